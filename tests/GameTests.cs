@@ -46,6 +46,7 @@ public class GameTests
 	static bool Shown (string name) => Engine.Find (name) != null;
 	static string Text (string name) => Engine.Find (name).GetComponent<Text> ().text;
 	static Rigidbody Body (string name) => Engine.Find (name).GetComponent<Rigidbody> ();
+	static float PlayerZ () => Engine.Find ("player").transform.position.z;
 	static float Angle (string name) => Engine.Find (name).transform.localEulerAngles.z;
 
 	[Fact]
@@ -205,18 +206,18 @@ public class GameTests
 		Assert.Equal ("350", Text ("target"));
 		Level (1);
 		Assert.Equal (new[] { "25", "0", "80" }, new[] { "balls", "score", "target" }.Select (Text));
-		float z = Engine.Find ("player").transform.position.z, step = 0;
+		float z = PlayerZ (), step = 0;
 		for (int frame = 0; frame < 100; frame++) {
 			Run ("frames 1");
-			float now = Engine.Find ("player").transform.position.z;
+			float now = PlayerZ ();
 			Assert.True (now - z > step);
 			(step, z) = (now - z, now);
 		}
 		Run ("hit player blocker", "frames 25");
 		Assert.Equal (0, Time.timeScale);
-		z = Engine.Find ("player").transform.position.z;
+		z = PlayerZ ();
 		Run ("frames 10");
-		Assert.Equal (z, Engine.Find ("player").transform.position.z);
+		Assert.Equal (z, PlayerZ ());
 	}
 
 	[Fact]
@@ -364,9 +365,9 @@ public class GameTests
 	public void AnUnknownCommandOrNamePrintsOneLineAndRunsNoFrame ()
 	{
 		Level (1);
-		var z = Engine.Find ("player").transform.position.z;
+		var z = PlayerZ ();
 		Assert.Equal ("unknown command: jump" + Environment.NewLine, Run ("jump"));
 		Assert.Equal ("no active object named nobody" + Environment.NewLine, Run ("hit player nobody"));
-		Assert.Equal (z, Engine.Find ("player").transform.position.z);
+		Assert.Equal (z, PlayerZ ());
 	}
 }
