@@ -143,9 +143,10 @@ namespace UnityEngine
 		/// object that has it, enabled or not, as a Unity button does.</summary>
 		public static bool Press (string method)
 		{
-			var target = Behaviours ().FirstOrDefault (b => b.gameObject.activeInHierarchy && b.GetType ().GetMethod (method, Type.EmptyTypes) != null);
-			target?.GetType ().GetMethod (method, Type.EmptyTypes).Invoke (target, BindingFlags.DoNotWrapExceptions, null, null, null);
-			return target != null;
+			var (target, found) = Behaviours ().Where (b => b.gameObject.activeInHierarchy)
+				.Select (b => (b, b.GetType ().GetMethod (method, Type.EmptyTypes))).FirstOrDefault (t => t.Item2 != null);
+			found?.Invoke (target, BindingFlags.DoNotWrapExceptions, null, null, null);
+			return found != null;
 		}
 
 		public static void Show ()
