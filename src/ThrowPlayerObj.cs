@@ -3,8 +3,8 @@ using UnityEngine.SceneManagement;
  
 public class ThrowPlayerObj : MonoBehaviour {
  public static bool isHit = false;
- public static bool scorebluee;
- public static bool scoreredd;
+ public static bool scoreblue;
+ public static bool scorered;
  public static bool scoregreen;
  public float force;
  int gnum = 0;
@@ -15,8 +15,8 @@ public class ThrowPlayerObj : MonoBehaviour {
   {
    // These flags are static, so every new thrown object's Start clears the scores and glass flag
    // left by earlier ones.
-   scoreredd = false;
-   scorebluee = false;
+   scorered = false;
+   scoreblue = false;
    scoregreen = false;
    glasssound = false;
   }
@@ -82,11 +82,11 @@ public class ThrowPlayerObj : MonoBehaviour {
     col.gameObject.GetComponent<BoxCollider> ().enabled = false;
    }
    if (col.gameObject.tag == "scorerred") {
-    scoreredd = true;
+    scorered = true;
     col.gameObject.GetComponent<BoxCollider> ().enabled = false;
    }
    if (col.gameObject.tag == "scorerblue") {
-    scorebluee = true;
+    scoreblue = true;
     col.gameObject.GetComponent<BoxCollider> ().enabled = false;
    }
   }

@@ -110,15 +110,15 @@ public class _Player : MonoBehaviour
 
 				// Each flag is consumed and cleared so one hit counts once. Red adds 5 and blue
 				// 10; green adds 3 balls instead of points.
-				if (ThrowPlayerObj.scoreredd) {
+				if (ThrowPlayerObj.scorered) {
 						aud.PlayOneShot (psound, 1);
 						counter += 5;
-						ThrowPlayerObj.scoreredd = false;
+						ThrowPlayerObj.scorered = false;
 				}
-				if (ThrowPlayerObj.scorebluee) {
+				if (ThrowPlayerObj.scoreblue) {
 						aud.PlayOneShot (psound, 1);
 						counter += 10;
-						ThrowPlayerObj.scorebluee = false;
+						ThrowPlayerObj.scoreblue = false;
 				}
 				if (ThrowPlayerObj.scoregreen) {
 						aud.PlayOneShot (psound, 0.5f);
