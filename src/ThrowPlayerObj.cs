@@ -7,8 +7,8 @@ public class ThrowPlayerObj : MonoBehaviour {
  public static bool scorered;
  public static bool scoregreen;
  public float force;
- int gnum = 0;
- int ghnum = 0;
+ int highestfriend = 0;
+ int highestenemy = 0;
  public static bool glasssound;
  
   void Start ()
@@ -30,13 +30,13 @@ public class ThrowPlayerObj : MonoBehaviour {
       if (_col.gameObject.tag == "enemy") {
     glasssound = true;
    _col.gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(-200f,0f,0f));
-    var a = _col.gameObject.transform.GetSiblingIndex ();
-    // ghnum only grows, so every child up to the highest index hit so far is released. Hitting
+    var index = _col.gameObject.transform.GetSiblingIndex ();
+    // highestenemy only grows, so every child up to the highest index hit so far is released. Hitting
     // index 3 frees children 0 to 3. This needs each of those root children to have a Rigidbody.
-    if (a > ghnum) {
-     ghnum = a;
+    if (index > highestenemy) {
+     highestenemy = index;
     }
-    for (int i=0; i<=ghnum; i++) {
+    for (int i=0; i<=highestenemy; i++) {
      _col.gameObject.transform.root.GetChild (i).GetComponent<Rigidbody> ().useGravity = true;
      _col.gameObject.transform.root.GetChild (i).GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
     }
@@ -45,11 +45,11 @@ public class ThrowPlayerObj : MonoBehaviour {
    }
    if (_col.gameObject.tag == "friend") {
     _col.gameObject.GetComponent<Rigidbody> ().AddForce (transform.forward * force);
-    var b = _col.gameObject.transform.GetSiblingIndex ();
-    if (b > gnum) {
-     gnum = b;
+    var index = _col.gameObject.transform.GetSiblingIndex ();
+    if (index > highestfriend) {
+     highestfriend = index;
     }
-    for (int i=0; i<=gnum; i++) {
+    for (int i=0; i<=highestfriend; i++) {
      _col.gameObject.transform.root.GetChild (i).GetComponent<Rigidbody> ().useGravity = true;
      _col.gameObject.transform.root.GetChild (i).GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
     }
