@@ -14,7 +14,7 @@ public class guiscript : MonoBehaviour {
 	
 	public GameObject adpanel;
 	
-	private bool ispasue;
+	private bool ispaused;
 	
 	
 	
@@ -61,9 +61,9 @@ public class guiscript : MonoBehaviour {
 
 
 		// Escape toggles between pause and resume.
-		if (Input.GetKeyDown (KeyCode.Escape) && !ispasue) {		
+		if (Input.GetKeyDown (KeyCode.Escape) && !ispaused) {		
 			pause ();
-		} else if (Input.GetKeyDown (KeyCode.Escape) && ispasue) {		
+		} else if (Input.GetKeyDown (KeyCode.Escape) && ispaused) {		
 			resume ();		
 		}
 	}
@@ -102,7 +102,7 @@ public class guiscript : MonoBehaviour {
 		playerscript.GetComponent<_Player> ().enabled = false;
 		playerscript.GetComponent<control1> ().enabled = false;
 		pausebutton.SetActive (false);
-		ispasue = true;
+		ispaused = true;
 	}
 
 	public void resume ()
@@ -113,7 +113,7 @@ public class guiscript : MonoBehaviour {
 		playerscript.GetComponent<_Player> ().enabled = true;
 		playerscript.GetComponent<control1> ().enabled = true;
 		pausebutton.SetActive (true);
-		ispasue = false;
+		ispaused = false;
 	}
 	void gameover ()
 	{

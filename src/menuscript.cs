@@ -19,10 +19,10 @@ public class menuscript : MonoBehaviour {
 	public GameObject quitpanel;
 	
 	/// <summary>
-	/// isquite is true while the quit panel is open; notquit blocks that panel while a submenu is
+	/// isquit is true while the quit panel is open; notquit blocks that panel while a submenu is
 	/// open.
 	/// </summary>
-	private bool isquite;
+	private bool isquit;
 	
 	private bool notquit;
 
@@ -54,16 +54,16 @@ public class menuscript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(Input.GetKeyDown(KeyCode.Escape) && !isquite && !notquit)
+		if(Input.GetKeyDown(KeyCode.Escape) && !isquit && !notquit)
 		{
 			quitpanel.SetActive(true);
-			isquite=true;
+			isquit=true;
 			
-		}else if(Input.GetKeyDown(KeyCode.Escape) && isquite)
+		}else if(Input.GetKeyDown(KeyCode.Escape) && isquit)
 		{
 			
 			quitpanel.SetActive(false);
-			isquite=false;
+			isquit=false;
 		}
 				
 		// Read every frame so the buttons follow soundoff and musicoff at once. 2 means off; 0,
@@ -187,7 +187,7 @@ public class menuscript : MonoBehaviour {
 	public void no()
 	{
 		quitpanel.SetActive(false);
-		isquite=false; 
+		isquit=false; 
 	}
 	
 	
