@@ -34,8 +34,7 @@ public class menuscript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		// -1 equals SleepTimeout.NeverSleep, which keeps the screen on.
-		Screen.sleepTimeout=-1;
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		levelspanel.SetActive(false);
 		hud.SetActive(true);
 		settingpanel.SetActive(false);
