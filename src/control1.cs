@@ -47,14 +47,14 @@ public class control1 : MonoBehaviour {
 	
 			ballleft--;
 			
-			Vector3 posi = Input.mousePosition;
+			Vector3 screenpoint = Input.mousePosition;
 			// The click is projected 20 units in front of the main camera. The force is 100 times
 			// the offset from this object, so farther points get harder throws.
-			posi.z = 20;
+			screenpoint.z = 20;
 			
-			Vector3 world1 = Camera.main.ScreenToWorldPoint (posi);
-			Rigidbody clonen = Instantiate (sphere, instanite.transform.position, Quaternion.identity) as Rigidbody;
-			clonen.AddForce((world1 - transform.position) * 100);
+			Vector3 worldpoint = Camera.main.ScreenToWorldPoint (screenpoint);
+			Rigidbody ball = Instantiate (sphere, instanite.transform.position, Quaternion.identity);
+			ball.AddForce((worldpoint - transform.position) * 100);
 			}
 
 				}

@@ -50,7 +50,7 @@ namespace UnityEngine
 		public string name;
 
 		public static Object Instantiate (Object original) => Engine.Copy (original, null);
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) => Engine.Copy (original, position);
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Copy (original, position);
 		public static void Destroy (Object obj, float t = 0f) => Engine.Destroy ((GameObject)obj, t);
 	}
 
