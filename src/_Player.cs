@@ -92,19 +92,16 @@ public class _Player : MonoBehaviour
 				transform.position += transform.forward * speed * Time.deltaTime;
 
 				if (Application.loadedLevelName == "level6" || Application.loadedLevelName == "level7") {
-						float d1 = Vector3.Distance (highglass1.transform.position, transform.position);
-						if (d1 < 115) {
+						if (Vector3.Distance (highglass1.transform.position, transform.position) < 115) {
 						}
 
 				}
 				if (Application.loadedLevelName == "level6" || Application.loadedLevelName == "level7") {
-						float d2 = Vector3.Distance (smallglass1.transform.position, transform.position);
-						if (d2 < 85) {
+						if (Vector3.Distance (smallglass1.transform.position, transform.position) < 85) {
 						}
 				}
 				if (Application.loadedLevelName == "level6" || Application.loadedLevelName == "level7") {
-						float d3 = Vector3.Distance (highglass2.transform.position, transform.position);
-						if (d3 < 117) {
+						if (Vector3.Distance (highglass2.transform.position, transform.position) < 117) {
 						}
 				}
 
