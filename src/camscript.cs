@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class camscript : MonoBehaviour {
 
-	private Rigidbody rd;
+	private Rigidbody body;
 	// Use this for initialization
 	void Start () {
-		rd = GetComponent<Rigidbody> ();
+		body = GetComponent<Rigidbody> ();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// The force is added once per rendered frame, so the push depends on frame rate.
-		rd.AddForce (transform.forward * 1000.5f);
+		body.AddForce (transform.forward * 1000.5f);
 	}
 }
