@@ -3,13 +3,13 @@ using UnityEngine.UI;
  
 public class BgColourSwipe : MonoBehaviour {
  private Color color;
- private bool isR, isG, isB;
+ private bool isRedFalling, isGreenFalling, isBlueFalling;
  // Use this for initialization
  void Start () {
    
-  isR = true;
-  isG = true;
-  isB = true;
+  isRedFalling = true;
+  isGreenFalling = true;
+  isBlueFalling = true;
   color = GetComponent<Image> ().color;
  }
  
@@ -18,44 +18,44 @@ public class BgColourSwipe : MonoBehaviour {
   // Each channel falls while its flag is true and rises otherwise. Flags flip only at 0 and 1, so
   // each channel bounces between them.
   if(color.r<=0){
-   isR = false;
+   isRedFalling = false;
   }
   if(color.r>=1){
-   isR = true;
+   isRedFalling = true;
   }
  
  
   if(color.g<=0){
-   isG = false;
+   isGreenFalling = false;
   }
   if(color.g>=1){
-   isG = true;
+   isGreenFalling = true;
   }
  
  
   if(color.b<=0){
-   isB = false;
+   isBlueFalling = false;
   }
   if(color.b>=1){
-   isB = true;
+   isBlueFalling = true;
   }
  
   // Falling is slower than rising: red takes 10 s to drop from 1 to 0, then 5 s to climb back.
-  if(isR == true){
+  if(isRedFalling == true){
    color.r -= 0.1f * Time.deltaTime;
   }
   else{
    color.r += 0.2f * Time.deltaTime;
   }
  
-  if(isG == true){
+  if(isGreenFalling == true){
    color.g -= 0.3f * Time.deltaTime;
   }
   else{
    color.g += 0.4f * Time.deltaTime;
   }
  
-  if(isB == true){
+  if(isBlueFalling == true){
    color.b -= 0.5f * Time.deltaTime;
   }
   else{
